@@ -134,9 +134,10 @@ public static class Host
 		Vector3 at = bot.transform.position;
 		Console.WriteLine(Text("level") + " " + Text("counter") + $" bot ({at.x:0.00}, {at.y:0.00}, {at.z:0.00})");
 		char[] board = new string(' ', 98).ToCharArray();
+		string tiles = Board().levelTileStr;
 		foreach (GameObject tile in GameObject.FindGameObjectsWithTag("Tile"))
 		{
-			Put(board, tile.transform.position, Board().levelTileStr[int.Parse(tile.name.Substring(4))]);
+			Put(board, tile.transform.position, tiles[int.Parse(tile.name.Substring(4))]);
 		}
 		Put(board, at, 'B');
 		for (int row = 0; row < 14; row++)

@@ -166,7 +166,7 @@ public class GameObject : Object
 
 	public T GetComponent<T>() where T : Component
 	{
-		return components.OfType<T>().FirstOrDefault();
+		return (T)GetComponent(typeof(T));
 	}
 
 	public Component GetComponent(Type type)
