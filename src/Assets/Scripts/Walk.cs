@@ -34,8 +34,7 @@ public class Walk : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
-		if (counting == flag)
+		if (counting)
 		{
 			Tick();
 		}
@@ -94,7 +93,6 @@ public class Walk : MonoBehaviour
 
 	public virtual void WalkForward()
 	{
-		GameObject gameObject = this.gameObject;
 		Hash hash = new Hash();
 		hash.Add("y", -2.05f);
 		hash.Add("time", 1);
@@ -105,9 +103,7 @@ public class Walk : MonoBehaviour
 
 	public virtual void LeapForward()
 	{
-		int num = 5;
-		rigidbody.velocity = new Vector3(rigidbody.velocity.x, num, rigidbody.velocity.z);
-		GameObject gameObject = this.gameObject;
+		rigidbody.velocity = new Vector3(rigidbody.velocity.x, 5, rigidbody.velocity.z);
 		Hash hash = new Hash();
 		hash.Add("y", -4.1f);
 		hash.Add("time", 1);
@@ -118,7 +114,6 @@ public class Walk : MonoBehaviour
 
 	public virtual void HopLeft()
 	{
-		GameObject gameObject = this.gameObject;
 		Hash hash = new Hash();
 		hash.Add("x", -2f);
 		hash.Add("time", 1);
@@ -129,7 +124,6 @@ public class Walk : MonoBehaviour
 
 	public virtual void HopRight()
 	{
-		GameObject gameObject = this.gameObject;
 		Hash hash = new Hash();
 		hash.Add("x", 2f);
 		hash.Add("time", 1);
