@@ -22,7 +22,7 @@ public class ActionTrigger : MonoBehaviour
 
 	public virtual void SetAction(string newAction)
 	{
-		UnityEngine.Debug.Log(Boo.Lang.Runtime.RuntimeServices.op_Addition("foo", newAction));
+		Debug.Log("foo" + newAction);
 		Action = newAction;
 	}
 

@@ -1,5 +1,5 @@
 using System;
-using Boo.Lang;
+using System.Collections;
 using UnityEngine;
 
 [Serializable]
@@ -93,7 +93,7 @@ public class Walk : MonoBehaviour
 
 	public virtual void WalkForward()
 	{
-		Hash hash = new Hash();
+		Hashtable hash = new Hashtable();
 		hash.Add("y", -2.05f);
 		hash.Add("time", 1);
 		hash.Add("easetype", "linear");
@@ -104,7 +104,7 @@ public class Walk : MonoBehaviour
 	public virtual void LeapForward()
 	{
 		rigidbody.velocity = new Vector3(rigidbody.velocity.x, 5, rigidbody.velocity.z);
-		Hash hash = new Hash();
+		Hashtable hash = new Hashtable();
 		hash.Add("y", -4.1f);
 		hash.Add("time", 1);
 		hash.Add("easetype", "linear");
@@ -114,7 +114,7 @@ public class Walk : MonoBehaviour
 
 	public virtual void HopLeft()
 	{
-		Hash hash = new Hash();
+		Hashtable hash = new Hashtable();
 		hash.Add("x", -2f);
 		hash.Add("time", 1);
 		hash.Add("easetype", "linear");
@@ -124,7 +124,7 @@ public class Walk : MonoBehaviour
 
 	public virtual void HopRight()
 	{
-		Hash hash = new Hash();
+		Hashtable hash = new Hashtable();
 		hash.Add("x", 2f);
 		hash.Add("time", 1);
 		hash.Add("easetype", "linear");
