@@ -73,70 +73,70 @@ public class LevelGen : MonoBehaviour
 		levelTileStr = levelTiles.text;
 		levelTileStr = levelTileStr.Replace("\r", string.Empty);
 		levelTileStr = levelTileStr.Replace("\n", string.Empty);
-		GameObject gameObject = null;
+		GameObject prefab;
 		gridStartX = transform.position.x;
 		gridStartZ = transform.position.z;
-		float num = transform.position.x;
-		float num2 = transform.position.z;
+		float x = transform.position.x;
+		float z = transform.position.z;
 		for (int i = 0; i < levelTileStr.Length; i++)
 		{
 			if (levelTileStr.Substring(i, 1) == "^" || levelTileStr.Substring(i, 1) == "-")
 			{
 				if (i > 12 && i < 110 && levelTileStr.Substring(i, 1) == "^")
 				{
-					gameObject = (GameObject)Resources.Load("Arrows");
-					instances[i] = (GameObject)UnityEngine.Object.Instantiate(gameObject, new Vector3(num, transform.position.y, num2), Quaternion.Euler(-90, 0, 0));
+					prefab = (GameObject)Resources.Load("Arrows");
+					instances[i] = (GameObject)UnityEngine.Object.Instantiate(prefab, new Vector3(x, transform.position.y, z), Quaternion.Euler(-90, 0, 0));
 					instances[i].GetComponent("ArrowData").SendMessage("SetInitialValues", i);
 				}
-				num2 -= gridSizeZ;
-				num = gridStartX;
+				z -= gridSizeZ;
+				x = gridStartX;
 			}
 			string text = "tile";
 			if (levelTileStr.Substring(i, 1) == "#")
 			{
-				gameObject = (GameObject)Resources.Load("tile2");
+				prefab = (GameObject)Resources.Load("tile2");
 				text = "tile";
 			}
 			else if (levelTileStr.Substring(i, 1) == ".")
 			{
-				gameObject = (GameObject)Resources.Load("tilebase");
+				prefab = (GameObject)Resources.Load("tilebase");
 				text = "tile";
 			}
 			else if (levelTileStr.Substring(i, 1) == "s")
 			{
-				gameObject = (GameObject)Resources.Load("tilebase");
+				prefab = (GameObject)Resources.Load("tilebase");
 				text = "start";
 			}
 			else if (levelTileStr.Substring(i, 1) == "e")
 			{
-				gameObject = (GameObject)Resources.Load("tilebase");
+				prefab = (GameObject)Resources.Load("tilebase");
 				text = "end";
 			}
 			else if (levelTileStr.Substring(i, 1) == "w")
 			{
-				gameObject = (GameObject)Resources.Load("tilebase");
+				prefab = (GameObject)Resources.Load("tilebase");
 				text = "woosh";
 			}
 			else if (levelTileStr.Substring(i, 1) == " ")
 			{
-				gameObject = (GameObject)Resources.Load("tilehole");
+				prefab = (GameObject)Resources.Load("tilehole");
 				text = "tile";
 			}
 			else if (levelTileStr.Substring(i, 1) == "<")
 			{
-				gameObject = (GameObject)Resources.Load("tilebase");
+				prefab = (GameObject)Resources.Load("tilebase");
 				text = "left";
 			}
 			else if (levelTileStr.Substring(i, 1) == ">")
 			{
-				gameObject = (GameObject)Resources.Load("tilebase");
+				prefab = (GameObject)Resources.Load("tilebase");
 				text = "right";
 			}
 			else
 			{
 				continue;
 			}
-			instances[i] = (GameObject)UnityEngine.Object.Instantiate(gameObject, new Vector3(num, transform.position.y, num2), Quaternion.Euler(-90, 0, 0));
+			instances[i] = (GameObject)UnityEngine.Object.Instantiate(prefab, new Vector3(x, transform.position.y, z), Quaternion.Euler(-90, 0, 0));
 			instances[i].name = "tile" + i;
 			if (text != "tile")
 			{
@@ -175,7 +175,7 @@ public class LevelGen : MonoBehaviour
 			{
 				((ActionTrigger)instances[i].GetComponentInChildren(typeof(ActionTrigger))).SetAction("HopRight");
 			}
-			num += gridSizeX;
+			x += gridSizeX;
 		}
 	}
 
