@@ -165,7 +165,7 @@ public class LevelGen : MonoBehaviour
 			}
 			if (text == "tilebase")
 			{
-				((ActionTrigger)instances[i].GetComponent(typeof(ActionTrigger))).SendMessage("SetAction", "WalkForward");
+				instances[i].GetComponent(typeof(ActionTrigger)).SendMessage("SetAction", "WalkForward");
 			}
 			if (text == "left")
 			{
